@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class GameState : MonoBehaviour
+{
+    
+    
+    /// <summary>
+    /// Static fields are shared across scenes and are reset by UIManager.Start, not by this class.
+    /// </summary>
+    public static int time;
+    public static int highscore;
+    public static bool TimeThroughBall;
+    public static bool GameStart;
+    public static bool BarStop;
+    public static bool PlyDes;
+    public static int num;
+
+    public static int Points = 0;
+
+
+
+}
