@@ -149,7 +149,8 @@ public static class Example
         string balls = "";
         foreach (GameObject o in PlayerLoop.objects)
         {
-            if (o.GetComponent<Rigidbody>() != null) balls += " " + o.tag + o.GetComponent<Rigidbody>().velocity;
+            Rigidbody ball = o.GetComponent<Rigidbody>();
+            if (ball != null) balls += " " + o.tag + ball.velocity;
         }
         return "time=" + ui.time.text + " points=" + ui.Points.text + " high=" + ui.highScore.text + " end=" + ui.EndScreenHighscore.text
             + " best=" + ui.ScreenHighscore.text + " fps=" + fpsText.text + " menu=" + (ui.MainScreen.activeSelf ? "on" : "off")

@@ -306,7 +306,7 @@ namespace UnityEngine
     // coroutines and repeating calls that are due, on enabled behaviours of active objects in the scene.
     public static class PlayerLoop
     {
-        public class Timer
+        internal class Timer
         {
             public MonoBehaviour owner;
             public IEnumerator routine;
@@ -332,8 +332,9 @@ namespace UnityEngine
             foreach (Timer timer in timers.ToArray())
             {
                 if (!objects.Contains(timer.owner.gameObject)) timers.Remove(timer);
-                else if (Time.time >= timer.at && timer.routine != null) Resume(timer);
-                else if (Time.time >= timer.at)
+                else if (Time.time < timer.at) continue;
+                else if (timer.routine != null) Resume(timer);
+                else
                 {
                     timer.owner.Call(timer.method);
                     timer.at += timer.rate;
