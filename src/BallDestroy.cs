@@ -4,6 +4,7 @@ using UnityEngine;
 public class BallDestroy : MonoBehaviour {
     public AudioSource Audio;
     public AudioClip[] clips;
+    private bool landed;
     void Start()
     {
         // clips needs at least three entries: stand, floor and hoop sounds.
@@ -22,14 +23,17 @@ public class BallDestroy : MonoBehaviour {
     {
         
        
-        // A floor hit ends the throw: it allows the next throw and counts toward the four that
-        // move the thrower.
+        // The ball's first floor hit ends the throw: it allows the next throw and counts toward the
+        // four that move the thrower. Later bounces only play the sound.
         if (collision.transform.tag == "floor")
         {
-            this.tag.Remove(1);
-            GameState.BarStop = true;
-            GameState.TimeThroughBall = true;
-            GameState.num++;
+            if (!landed)
+            {
+                landed = true;
+                GameState.BarStop = true;
+                GameState.TimeThroughBall = true;
+                GameState.num++;
+            }
             Audio.PlayOneShot(clips[1], 1.0f);
         }
 

@@ -18,6 +18,7 @@ public class UIManager : MonoBehaviour
     public GameObject GameoverScr;
     public GameObject MainScreen;
     public static bool timerstop;
+    private bool timeup;
     public AudioSource Audio;
     public AudioClip[] clips;
 
@@ -72,11 +73,15 @@ public class UIManager : MonoBehaviour
         }
 
 
-        // The rounded time stays 1 for about a second, so the sound and save repeat every frame in
-        // that span.
+        // The rounded time stays 1 for about a second: the sound plays on its first frame, and the
+        // save repeats every frame in that span, so points scored in it are kept too.
         if (GameState.time == 1)
         {
-            Audio.PlayOneShot(clips[0], 1F);
+            if (!timeup)
+            {
+                Audio.PlayOneShot(clips[0], 1F);
+            }
+            timeup = true;
             
             PlayerPrefs.SetInt("HighScore", GameState.highscore);
             PlayerPrefs.Save();

@@ -59,7 +59,7 @@ public class JobTests
         string status = Run("click", "enter Net Ball", "wait 90");
         Assert.Contains("time=0 ", status);
         Assert.Contains("gameover=on", status);
-        Assert.Contains("sound time up", log.ToString());
+        Assert.Single(log.ToString().Split('\n'), "sound time up");
         Assert.Equal(3, PlayerPrefs.GetInt("HighScore", 0));
     }
 
@@ -163,10 +163,12 @@ public class JobTests
     }
 
     [Fact]
-    public void FourthFloorHitMovesThrowerThirdDoesNot()
+    public void FourthBallLandingMovesThrowerBouncesDoNotCount()
     {
-        Assert.Contains("player=(0.00, 0.89, 6.00)", Run("play", "wait 4.5", "click", "touch floor Ball", "touch floor Ball", "touch floor Ball"));
-        Assert.DoesNotContain("player=(0.00, 0.89, 6.00)", Run("touch floor Ball"));
+        Run("play", "wait 4.5", "click", "touch floor Ball", "click", "touch floor Ball", "click");
+        Assert.Null(GameObject.FindWithTag("Ball2"));
+        Assert.Contains("player=(0.00, 0.89, 6.00)", Run("touch floor Ball1", "touch floor Ball1", "click", "touch floor Ball2", "touch floor Ball"));
+        Assert.DoesNotContain("player=(0.00, 0.89, 6.00)", Run("click", "touch floor Ball3"));
     }
 
     [Fact]
