@@ -30,7 +30,7 @@ public class BallDestroy : MonoBehaviour {
             if (!landed)
             {
                 landed = true;
-                GameState.BarStop = true;
+                GameState.BarMoving = true;
                 GameState.TimeThroughBall = true;
                 GameState.num++;
             }

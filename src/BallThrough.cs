@@ -82,7 +82,7 @@ public class BallThrough : MonoBehaviour {
     }
     public void BallInstantiate()
     {
-        GameState.BarStop = false;
+        GameState.BarMoving = false;
        
         GameState.PlyDes = false;
 

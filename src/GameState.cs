@@ -11,7 +11,7 @@ public class GameState : MonoBehaviour
     public static int highscore;
     public static bool TimeThroughBall;
     public static bool GameStart;
-    public static bool BarStop;
+    public static bool BarMoving;
     public static bool PlyDes;
     public static int num;
 

@@ -18,7 +18,7 @@ public class SpeedBar : MonoBehaviour
     private void Start()
     {
 
-        GameState.BarStop = true;
+        GameState.BarMoving = true;
     }
 
 
@@ -32,7 +32,7 @@ public class SpeedBar : MonoBehaviour
 
         // The arrow moves only while the bar is running, the timer has not stopped and the round
         // has started.
-        if (GameState.BarStop == true && UIManager.timerstop == true && GameState.GameStart == true)
+        if (GameState.BarMoving == true && UIManager.timerRunning == true && GameState.GameStart == true)
         {
 
             BarSpeed();

@@ -17,7 +17,7 @@ public class UIManager : MonoBehaviour
     public float CountDownTime = 100F;
     public GameObject GameoverScr;
     public GameObject MainScreen;
-    public static bool timerstop;
+    public static bool timerRunning;
     private bool timeup;
     public AudioSource Audio;
     public AudioClip[] clips;
@@ -35,7 +35,7 @@ public class UIManager : MonoBehaviour
         GameState.GameStart = false;
         
         GameoverScr.SetActive(false);
-        timerstop = true;
+        timerRunning = true;
         Audio = GetComponent<AudioSource>();
      
 
@@ -60,8 +60,8 @@ public class UIManager : MonoBehaviour
         {
             GameoverScr.SetActive(true);
             GameState.time = 0;
-            // Clearing timerstop freezes Timer and the speed bar until the scene reloads.
-            timerstop = false;
+            // Clearing timerRunning freezes Timer and the speed bar until the scene reloads.
+            timerRunning = false;
             GameState.GameStart = false;
 
         }
@@ -139,7 +139,7 @@ public class UIManager : MonoBehaviour
     public void Timer()
     {
 
-        if (timerstop == true)
+        if (timerRunning == true)
         {
 
             CountDownTime -= Time.deltaTime;
