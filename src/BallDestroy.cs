@@ -32,7 +32,7 @@ public class BallDestroy : MonoBehaviour {
                 landed = true;
                 GameState.BarMoving = true;
                 GameState.TimeThroughBall = true;
-                GameState.num++;
+                GameState.landings++;
             }
             Audio.PlayOneShot(clips[1], 1.0f);
         }

@@ -7,7 +7,7 @@ public class BallThrough : MonoBehaviour {
     public GameObject player;
     public GameObject Spots;
     public Rigidbody[] Balls;
-    int RandomBall;
+    int NextBall;
 
     public float InitialPosZ = 6;
     public float ConstSpeedX;
@@ -21,7 +21,7 @@ public class BallThrough : MonoBehaviour {
     public float FinalSpeedZ;
     public float FinalSpeedX;
     public float FinalSpeed;
-    public static bool start;
+    public static bool scored;
     public int numcount;
 
     
@@ -33,15 +33,15 @@ public class BallThrough : MonoBehaviour {
     }
     void Update()
     {
-        numcount = GameState.num;
+        numcount = GameState.landings;
        
         // Overwritten every frame, so the Inspector value of speed is replaced.
         speed = Speedcontroller.speedcount;
-        // num is reset inside playerRandonPos, so the move happens once per four floor hits.
-        if (start || GameState.num >= 4)
+        // landings is reset inside playerRandonPos, so the move happens once per four floor hits.
+        if (scored || GameState.landings >= 4)
          {             
             playerRandonPos();
-            start = false;             
+            scored = false;             
          }
 
         if (Input.GetMouseButtonUp(0) && GameState.TimeThroughBall && GameState.GameStart)
@@ -78,29 +78,29 @@ public class BallThrough : MonoBehaviour {
             PlayerPosX = Random.Range(-4f, 4f);
             PlayerPosZ = Random.Range(5f, 8f);
             player.transform.position = new Vector3(PlayerPosX, 0.89f, PlayerPosZ);
-            GameState.num = 0;
+            GameState.landings = 0;
     }
     public void BallInstantiate()
     {
         GameState.BarMoving = false;
        
-        GameState.PlyDes = false;
+        GameState.PlayerToDestination = false;
 
         BallThroughPower();
         // Blocks further throws until BallDestroy sees a ball hit the floor.
         GameState.TimeThroughBall = false;
         Rigidbody clone;
-        clone = Instantiate(Balls[RandomBall], Spots.transform.position, Spots.transform.rotation);
+        clone = Instantiate(Balls[NextBall], Spots.transform.position, Spots.transform.rotation);
         clone.velocity = clone.transform.forward * FinalSpeed;
-        RandomBall++;
+        NextBall++;
         // Cycles through six prefabs, so Balls needs at least six entries.
-        if(RandomBall >= 6)
+        if(NextBall >= 6)
         {
-            RandomBall = 0;        
+            NextBall = 0;        
         }
-        if(GameState.num >= 4)
+        if(GameState.landings >= 4)
         {
-            GameState.num = 0;
+            GameState.landings = 0;
 
         }
     }

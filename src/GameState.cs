@@ -12,8 +12,8 @@ public class GameState : MonoBehaviour
     public static bool TimeThroughBall;
     public static bool GameStart;
     public static bool BarMoving;
-    public static bool PlyDes;
-    public static int num;
+    public static bool PlayerToDestination;
+    public static int landings;
 
     public static int Points = 0;
 

@@ -13,7 +13,7 @@ public class PalyerMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (GameState.PlyDes == true)
+        if (GameState.PlayerToDestination == true)
         {
             // step is units per second; MoveTowards stops at the destination without overshooting.
             Player.position = Vector3.MoveTowards(Player.position, PlayerDestination.position, step * Time.deltaTime);

@@ -16,18 +16,18 @@ public class Score : MonoBehaviour {
         // FireBall scores 5 instead of the 3 given to the plain ball tags.
         if (other.transform.tag == "FireBall")
         {
-            BallThrough.start = true;
+            BallThrough.scored = true;
             GameState.Points += 5;
         }
     }
 
     
 
-    public void balltrigger(string balltri, Collider other)
+    public void balltrigger(string ballTag, Collider other)
     {
-        if (other.transform.tag == balltri)
+        if (other.transform.tag == ballTag)
         {
-            BallThrough.start = true;
+            BallThrough.scored = true;
             GameState.Points += 3;
         }
     }

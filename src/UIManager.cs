@@ -128,7 +128,7 @@ public class UIManager : MonoBehaviour
 
      
             GameState.GameStart = false;
-            GameState.PlyDes = false;
+            GameState.PlayerToDestination = false;
             PlayerPrefs.SetInt("HighScore", GameState.highscore);
             PlayerPrefs.Save();
             SceneManager.LoadScene(1);
@@ -157,7 +157,7 @@ public class UIManager : MonoBehaviour
     public void playgame()
     {
 
-        GameState.PlyDes = true;
+        GameState.PlayerToDestination = true;
         MainScreen.SetActive(false);
 
 

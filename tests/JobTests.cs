@@ -15,9 +15,9 @@ public class JobTests
     public JobTests()
     {
         PlayerPrefs.DeleteAll();
-        GameState.num = 0;
-        GameState.PlyDes = false;
-        BallThrough.start = false;
+        GameState.landings = 0;
+        GameState.PlayerToDestination = false;
+        BallThrough.scored = false;
         Speedcontroller.speedcount = 0;
         SpeedBar.SpeedCoundDown = 0;
         Time.timeScale = 1;
