@@ -7,7 +7,6 @@ public class SpeedBar : MonoBehaviour
 
     public Transform Arrow;
 
-    private float speed;
     private float Movement = 5F;
     private bool move = true;
     private float barleft = 0.55f;
@@ -26,9 +25,6 @@ public class SpeedBar : MonoBehaviour
     private void FixedUpdate()
     {
        
-
-        // Copied every physics step, even while the bar is not moving.
-        speed = SpeedCoundDown;
 
         // The arrow moves only while the bar is running, the timer has not stopped and the round
         // has started.

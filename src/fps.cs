@@ -6,8 +6,6 @@ public class fps : MonoBehaviour
 {
     public Text fpsText; 
   
-    private float count;
-    private string label = "";
 
     IEnumerator Start()
     {
@@ -23,10 +21,7 @@ public class fps : MonoBehaviour
                 yield return new WaitForSeconds(0.1f);
                 // Uses the single frame after the wait, so the figure is one frame's rate, not an
                 // average.
-                count = (1 / Time.deltaTime);
-                label = "FPS :" + (Mathf.Round(count));
-
-                fpsText.text = label;
+                fpsText.text = "FPS :" + Mathf.Round(1 / Time.deltaTime);
 
             }
 
@@ -34,8 +29,7 @@ public class fps : MonoBehaviour
           
             else
             {
-                label = "Pause";
-                fpsText.text = label;
+                fpsText.text = "Pause";
             }
 
             // Together with the 0.1 second wait, the label refreshes about every 0.6 seconds when
